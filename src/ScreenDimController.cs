@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class ScreenDimController : MonoBehaviour
+{
+	
+	// We will set this at runtime
+	float dimDelay;
+	bool canDim = true;
+	
+	// Use this for initialization
+	public void Start()
+	{
+		// Dimming is allowed 60 seconds after start or after the last touch.
+		dimDelay = Time.realtimeSinceStartup + 60f;
+	}
+	
+	public void Dim(bool enable)
+	{
+		canDim = enable;
+		if (!enable)
+		{
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		}
+		else
+		{
+			// This uses the absolute time since startup plus 60, not a fixed 60-second timeout.
+			Screen.sleepTimeout = (int)(Time.realtimeSinceStartup + 60f);	
+		}
+	}
+
+	
+	public void Touch()
+	{
+		dimDelay = Time.realtimeSinceStartup + 60f;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+	}
+	
+	// Update is called once per frame
+	public void Update()	
+	{
+		// While dimming is allowed and the delay has not passed, the screen is kept awake; after
+		// that Update stops overriding the sleep timeout.
+		if (canDim && Time.realtimeSinceStartup <= dimDelay)
+		{
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		}
+	}
+}
