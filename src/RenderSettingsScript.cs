@@ -14,5 +14,6 @@ public class RenderSettingsScript : MonoBehaviour {
 
 	void Awake()
 	{
+		RenderSettings.ambientLight = ambientLight;
 	}
 }

@@ -45,6 +45,7 @@ public class RootSceneScript : MonoBehaviour
 		curLevel = startScene;
 		// Levels load additively, so this root scene and its controllers stay loaded throughout.
 		Application.LoadLevelAdditive(curLevel);
+		ChangeMusic(curLevel);
 		
 		// Setup object to automatic start fading
 		GameObject fadeObj = GameObject.Find("fade");
@@ -84,7 +85,17 @@ public class RootSceneScript : MonoBehaviour
 		return curLevel;
 	}
 	
+	// "levelW_L" levels play the music of world W, every other scene the level select music
 	public void ChangeMusic(string level) {
+		AudioClip music = levelSelectMusic;
+		if (level.Length == 8 && level.Substring(0, 5) == "level") {
+			music = worldMusic[int.Parse(level.Substring(5, 1))];
+		}
+		// a clip that is already playing goes on undisturbed
+		if (audio.clip != music || !audio.isPlaying) {
+			audio.clip = music;
+			audio.Play();
+		}
 	}
 	
 	public void RestartLevel()
@@ -110,6 +121,7 @@ public class RootSceneScript : MonoBehaviour
 			
 		curLevel = newLevel;
 		Application.LoadLevelAdditive(newLevel);
+		ChangeMusic(newLevel);
 	}
 	
 	public void LoadNewLevel(string newLevel, bool lAdditive)
@@ -143,6 +155,7 @@ public class RootSceneScript : MonoBehaviour
 	
 			curLevel = nextLevel;
 			Application.LoadLevelAdditive(nextLevel);
+			ChangeMusic(nextLevel);
 		} else {
 			// A non-additive load replaces this root scene too, so curLevel is left unchanged.
 			Application.LoadLevel(nextLevel);
