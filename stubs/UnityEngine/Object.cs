@@ -13,8 +13,13 @@ namespace UnityEngine {
 		/// <summary>Clones a game object with its components and children into the scene.</summary>
 		public static Object Instantiate(Object original) {
 			GameObject copy = ((GameObject)original).Clone(null);
-			Host.Wake(copy);
+			Wake(copy);
 			return copy;
+		}
+
+		static void Wake(GameObject obj) {
+			Host.Wake(obj);
+			foreach (Transform child in obj.transform) Wake(child.gameObject);
 		}
 
 		/// <summary>Takes effect at the end of the frame.</summary>
@@ -147,7 +152,7 @@ namespace UnityEngine {
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		/// <summary>Copies this object, its components and children; the copy is named as Instantiate names it.</summary>
+		/// <summary>Copies this object, its components and children; a copy without parent keeps the world position and is named as Instantiate names it.</summary>
 		internal GameObject Clone(Transform parent) {
 			GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name);
 			copy.tag = tag;
@@ -156,8 +161,12 @@ namespace UnityEngine {
 			foreach (Component component in components) {
 				if (!component.destroyed) copy.components.Add(component.CloneFor(copy));
 			}
-			if (parent != null) copy.transform.parentTransform = parent;
-			if (parent != null) parent.children.Add(copy.transform);
+			if (parent == null) {
+				copy.transform.localPosition = transform.position;
+			} else {
+				copy.transform.parentTransform = parent;
+				parent.children.Add(copy.transform);
+			}
 			foreach (Transform child in transform) child.gameObject.Clone(copy.transform);
 			return copy;
 		}

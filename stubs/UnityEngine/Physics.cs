@@ -51,7 +51,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -68,7 +67,6 @@ namespace UnityEngine {
 				if (hit >= 0 && hit <= distance && (hitInfo.collider == null || hit < hitInfo.distance)) {
 					hitInfo.collider = collider;
 					hitInfo.distance = hit;
-					hitInfo.point = ray.origin + ray.direction * hit;
 				}
 			}
 			return hitInfo.collider != null;

@@ -106,6 +106,6 @@ namespace UnityEngine {
 	}
 
 	public enum ScreenOrientation {
-		Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight
+		Unknown, Portrait
 	}
 }
