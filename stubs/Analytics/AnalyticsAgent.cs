@@ -18,12 +18,10 @@ namespace Analytics {
 	public static class AnalyticsAgent {
 		/// <summary>The key of the open session, null while none is open.</summary>
 		public static string SessionKey { get; private set; }
-		public static readonly List<string> StartedSessions = new List<string>();
 		public static readonly List<AnalyticsEvent> Events = new List<AnalyticsEvent>();
 
 		public static void StartSession(string applicationKey) {
 			SessionKey = applicationKey;
-			StartedSessions.Add(applicationKey);
 		}
 
 		public static void EndSession() {
