@@ -17,8 +17,12 @@ public class SphereController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		inputController = Camera.main.GetComponent<InputController>();
-		inputController.RegisterCube(this);
 		quarter = GetQuarter(inputController.GetPhoneAngle());
+		// Portal's still copy stays put: the thrown cube keeps the controls and the timer.
+		if (rigidbody.isKinematic) {
+			return;
+		}
+		inputController.RegisterCube(this);
 
 		GameObject engineObj = GameObject.Find("gameEngine");
 		engineObj.GetComponent<GameEngine>().StartTimer(this);

@@ -400,6 +400,9 @@ public class JobTests {
 		entry.gameObject.SendMessage("OnTriggerExit", cube.collider);
 		Host.Frame();
 		Assert.Null(GameObject.Find("iceCube(Clone)"));
+		Host.Click(Play.ScreenCenter);
+		Host.Frame();
+		Assert.Equal(1, cube.GetJumpCount());
 	}
 
 	[Fact]
