@@ -183,12 +183,15 @@ public static class Scenes {
 		script.congratsImage = Hidden(Sprite("congratsImage", parent, Vector3.zero));
 		script.particlesPrefab = Host.Prefab("fireworks");
 
+		// the special popup's two buttons, side by side on the popup that stands at (-16.97, 6.7, -33)
 		GameObject rateButton = Host.Prefab("rateButton");
+		rateButton.transform.position = new Vector3(-12, 0, -34);
 		rateButton.AddComponent<MeshRenderer>();
 		rateButton.AddComponent<BoxCollider>();
 		rateButton.AddComponent<ClickableRate>();
 		script.rateButtonPrefab = rateButton;
 		GameObject nextScreenButton = Host.Prefab("buttonNextScreen");
+		nextScreenButton.transform.position = new Vector3(-4, 0, -34);
 		nextScreenButton.AddComponent<MeshRenderer>();
 		nextScreenButton.AddComponent<BoxCollider>();
 		ClickableButton next = nextScreenButton.AddComponent<ClickableButton>();

@@ -100,13 +100,15 @@ public class RuleTests {
 
 	[Fact]
 	public void SpecialCongratsPopupHoldsTheNormalOneUntilTheNextScreenButton() {
-		Play.Start("level6_8");
+		Play.Start("level6_8", platform: RuntimePlatform.Android);
 		Play.Complete();
 		Assert.Equal("YOU COMPLETED\nRADON", Play.Text("congratsHeader"));
 		Assert.True(Play.Shown("congratsHeader"));
 		Assert.Equal(6, GameObject.Find("congratsMessage").transform.childCount);
 		Assert.Equal(1, Play.Played("congratsPopup"));
-		Assert.NotNull(GameObject.Find("ratePopup"));
+		Play.Click(GameObject.Find("ratePopup").transform.position);
+		Assert.StartsWith("https://market.android.com/", Assert.Single(Host.OpenedUrls));
+		Assert.True(Play.Shown("congratsHeader"));
 		Assert.False(Play.Shown("medalTime") || Play.Shown("textLevelComplete"));
 		Play.Click(GameObject.Find("buttonNextScreen(Clone)").transform.position);
 		Assert.Null(GameObject.Find("congratsHeader"));
