@@ -43,7 +43,7 @@ public class PopupController : MonoBehaviour {
 	/// result is about 0.49.
 	/// </summary>
 	private float fadeFunction(float min, float max, float input){
-		float x = (input - min) / (max - min);
+		float x = Mathf.Clamp01((input - min) / (max - min));
 		return (x * x * (3 - 2 * x));
 	}
 	
@@ -89,7 +89,7 @@ public class PopupController : MonoBehaviour {
 		}
 		
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor){
-			if(Input.GetKeyDown(KeyCode.Escape)){
+			if(state != State.hidden && Input.GetKeyDown(KeyCode.Escape)){
 				OnAndroidBackButton();
 			}
 		}		

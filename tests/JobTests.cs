@@ -290,6 +290,9 @@ public class JobTests {
 		GameObject popup = Scenes.Sprite("popup", null, Vector3.zero);
 		GameObject close = Scenes.Button("buttonClose", popup.transform, new Vector3(0, 0, -30), popup, "HideAndDestroy");
 		PopupController controller = popup.AddComponent<PopupController>();
+		controller.fadeSpeed = 0.3f;
+		GameObject hiddenPopup = Scenes.Sprite("hiddenPopup", null, Vector3.zero);
+		hiddenPopup.AddComponent<PopupController>();
 		Assert.False(close.active);
 		controller.FadeIn();
 		Assert.True(PauseGameController.IsGamePaused());
@@ -305,6 +308,7 @@ public class JobTests {
 		Host.PressKey(KeyCode.Escape);
 		Host.Frame();
 		Assert.False(popup);
+		Assert.True(hiddenPopup);
 		Assert.False(PauseGameController.IsGamePaused());
 	}
 

@@ -113,6 +113,10 @@ namespace UnityEngine {
 			return (float)Math.Atan2(y, x);
 		}
 
+		public static float Clamp01(float value) {
+			return value < 0 ? 0 : value > 1 ? 1 : value;
+		}
+
 		public static int RoundToInt(float f) {
 			return (int)Math.Round(f, MidpointRounding.ToEven);
 		}
