@@ -23,8 +23,8 @@ public class ScreenDimController : MonoBehaviour
 		}
 		else
 		{
-			// This uses the absolute time since startup plus 60, not a fixed 60-second timeout.
-			Screen.sleepTimeout = (int)(Time.realtimeSinceStartup + 60f);	
+			// The screen may sleep after 60 seconds without input.
+			Screen.sleepTimeout = 60;	
 		}
 	}
 
@@ -39,10 +39,14 @@ public class ScreenDimController : MonoBehaviour
 	public void Update()	
 	{
 		// While dimming is allowed and the delay has not passed, the screen is kept awake; after
-		// that Update stops overriding the sleep timeout.
+		// that the 60-second sleep timeout is back.
 		if (canDim && Time.realtimeSinceStartup <= dimDelay)
 		{
 			Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		}
+		else if (canDim)
+		{
+			Screen.sleepTimeout = 60;
 		}
 	}
 }

@@ -416,11 +416,14 @@ public class JobTests {
 		Host.Frame();
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Host.Frame(3050);
-		dimmer.Dim(true);
-		Host.Frame();
-		Assert.NotEqual(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Assert.Equal(60, Screen.sleepTimeout);
 		dimmer.Touch();
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		dimmer.Dim(false);
+		Host.Frame(3050);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		dimmer.Dim(true);
+		Assert.Equal(60, Screen.sleepTimeout);
 	}
 
 	[Fact]
