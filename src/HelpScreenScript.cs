@@ -13,6 +13,9 @@ public class HelpScreenScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		DisableButton(buttonPrevScreen);
+		if (screens.GetLength(0) <= 1) {
+			DisableButton(buttonNextScreen);
+		}
 		if (screens.GetLength(0) > 0) {
 			Activate(screens[0]);
 		}

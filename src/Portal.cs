@@ -18,10 +18,11 @@ public class Portal : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         Debug.Log("entering");
-        // A second entry is only logged, and the earlier copy is replaced without being destroyed.
+        // A second entry is logged, and the earlier copy is destroyed before it is replaced.
         if (transportedCube)
         {
             Debug.LogError("Cube already exists on this portal");
+            Destroy(transportedCube);
         }
 
         // The copy is kinematic and has no collider, so it stays put and cannot set off the
