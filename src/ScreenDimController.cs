@@ -46,7 +46,7 @@ public class ScreenDimController : MonoBehaviour
 		}
 		else if (canDim)
 		{
-			Screen.sleepTimeout = 60;
+			Dim(true);
 		}
 	}
 }
