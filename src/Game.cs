@@ -15,7 +15,7 @@ internal static class Game {
 	public const int WORLD_UNUNOCTIUM = 7;
 	public const int WORLD_PLASMA = 8;
 	/// <summary>
-	/// 162 = 9 worlds × 9 levels × 2, a figure consistent with the counts above.
+	/// Stars needed in worlds 0 to 7 to unlock WORLD_PLASMA.
 	/// </summary>
 	public const int NUM_REWARDS_TO_UNLOCK_WORLD_PLASMA = 162;
 	public const int DIM_SCREEN_TIME = 60;

@@ -109,15 +109,15 @@ public class PersistentData : MonoBehaviour {
 		}
 	}
 	
-	// if all regular levels have been completed, unlock the plasma world
+	// if all regular levels have been completed, unlock the secret world
 	public static bool AllRegularLevelsHaveBeenCompleted() {
 		bool allRegularLevelsCompleted = true;
 
         // This checks worlds 0 to 6 with 9 levels each; break only leaves the inner loop, but the
         // flag stays false.
-        for (int k = 0; k < 7; k++)
+        for (int k = 0; k < Game.NUM_REGULARLY_UNLOCKED_WORLDS; k++)
         {
-            for (int j = 0; j < 9; j++)
+            for (int j = 0; j < Game.NUM_LEVELS; j++)
             {
                 if (!CurrentLevelHasBeenCompleted("level" + k + "_" + j))
                 {
@@ -127,8 +127,8 @@ public class PersistentData : MonoBehaviour {
             }
         }
 		
-		if(allRegularLevelsCompleted) // unlock plasma
-			UnlockNewWorld(7);
+		if(allRegularLevelsCompleted) // unlock the secret world
+			UnlockNewWorld(Game.WORLD_UNUNOCTIUM);
 		
 		return allRegularLevelsCompleted;
 	}
@@ -147,8 +147,8 @@ public class PersistentData : MonoBehaviour {
 		string levelName;
 		
 		// check the regular world levels
-		for(int i = 0; i < 9; i++) {
-			for(int j = 0; j < 9; j++) {
+		for(int i = 0; i < Game.NUM_WORLDS; i++) {
+			for(int j = 0; j < Game.NUM_LEVELS; j++) {
 				levelName = "level" + i + "_" + j;
 				// make sure that all medals have been earned for each level
 				if(!GetHasTimeMedal(levelName) || !GetHasJumpsMedal(levelName) || !GetHasRotateMedal(levelName)) {
@@ -166,16 +166,16 @@ public class PersistentData : MonoBehaviour {
 	}
 	
 	public static void SetAllLevelsCompleted() {
-		for(int i = 0; i < 9; i++) {
-			for(int j = 0; j < 9; j++) {
+		for(int i = 0; i < Game.NUM_WORLDS; i++) {
+			for(int j = 0; j < Game.NUM_LEVELS; j++) {
 				// Every level gets a completion time of 5.1, which also counts as a best time and
 				// advances world progress.
 				SetLevelCompleted("level" + i + "_" + j, 5.1f);
 			}
 		}
 		
-		UnlockNewWorld(7);
-		UnlockNewWorld(8);
+		UnlockNewWorld(Game.WORLD_UNUNOCTIUM);
+		UnlockNewWorld(Game.WORLD_PLASMA);
 	}
 	
 	// count the stars earned in all worlds up to and including the given one
@@ -185,7 +185,7 @@ public class PersistentData : MonoBehaviour {
 		
 		// check the regular world levels
 		for(int i = 0; i <= WorldUpToWhichToCheck; i++) {
-			for(int j = 0; j < 9; j++) {
+			for(int j = 0; j < Game.NUM_LEVELS; j++) {
 				levelName = "level" + i + "_" + j;
 				// count the medals earned for each level
 				if(GetHasTimeMedal(levelName))
@@ -200,10 +200,9 @@ public class PersistentData : MonoBehaviour {
 		return stars;
 	}
 	
-	// check how many missing stars the user has into order to unlock free world
+	// check how many missing stars the user has in order to unlock the plasma world
 	public static int NumMissingStarsToUnlockPlasmaWorld() {
-		// 27 x 6 stars = 162
-		int stars = 27*6 - NumStarsEarnedUpToWorldX(7);
+		int stars = Game.NUM_REWARDS_TO_UNLOCK_WORLD_PLASMA - NumStarsEarnedUpToWorldX(Game.WORLD_UNUNOCTIUM);
 		
 		if(stars < 0) stars = 0;
 		
@@ -215,8 +214,8 @@ public class PersistentData : MonoBehaviour {
 		string levelName;
 		
 		// check the regular world levels
-		for(int i = 1; i < 9; i++) {
-			for(int j = 0; j < 9; j++) {
+		for(int i = 1; i < Game.NUM_WORLDS; i++) {
+			for(int j = 0; j < Game.NUM_LEVELS; j++) {
 				levelName = "level" + i + "_" + j;
 				SetHasTimeMedal(levelName);
 				SetHasMinRotateMedal(levelName);
@@ -224,7 +223,7 @@ public class PersistentData : MonoBehaviour {
 			}	
 		}
 		
-		for(int j = 1; j < 9; j++) {
+		for(int j = 1; j < Game.NUM_LEVELS; j++) {
 			levelName = "level0" + "_" + j;
 			SetHasTimeMedal(levelName);
 			SetHasMinRotateMedal(levelName);
@@ -249,7 +248,7 @@ public class PersistentData : MonoBehaviour {
 			// Names are expected to look like "levelW_L", using the single digit at index 5, or to
 			// start with "free", which counts toward world 1000.
 			if(levelName.Substring (0, 4) == "free") {
-				worldNum = "" + 1000;
+				worldNum = "" + Game.DEMO_WORLD;
 			} else {
 				worldNum = levelName.Substring (5, 1);
 			}
