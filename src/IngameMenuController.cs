@@ -23,8 +23,8 @@ public class IngameMenuController : MonoBehaviour {
 
 	private int numButtonsToEnable;
 
-	private float buttonsEnabledPosY = -4.044116f;
-	private float buttonsDisabledPosY =  1.489f;
+	private float buttonsEnabledPosZ = -4.044116f;
+	private float buttonsDisabledPosZ =  1.489f;
 
 	// Use this for initialization
 	void Start () {
@@ -86,11 +86,10 @@ public class IngameMenuController : MonoBehaviour {
 		for (int i=0; i<numButtonsToEnable; ++i) {
 			ClickableButton btn = ButtonsInsideMenu[i].GetComponent<ClickableButton>();
 			btn.Enable();
-			// Moves the buttons in z, to buttonsEnabledPosY, to show them; DisableMenu moves every
-			// button back out.
+			// Moves the buttons in to show them; DisableMenu moves every button back out.
 			ButtonsInsideMenu[i].transform.localPosition = new Vector3(ButtonsInsideMenu[i].transform.localPosition.x,
 			                                                           ButtonsInsideMenu[i].transform.localPosition.y,
-			                                                           buttonsEnabledPosY);
+			                                                           buttonsEnabledPosZ);
 		}
 	}
 	public void DisableMenu() {
@@ -99,7 +98,7 @@ public class IngameMenuController : MonoBehaviour {
 			clickBtn.Disable();
 			btn.transform.localPosition = new Vector3(btn.transform.localPosition.x,
 			                                          btn.transform.localPosition.y,
-			                                          buttonsDisabledPosY);
+			                                          buttonsDisabledPosZ);
 		}
 	}
 }
