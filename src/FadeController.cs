@@ -18,7 +18,7 @@ public class FadeController : MonoBehaviour {
 	private FadedOut fadedOutCallback;
 	private Color curColor = new Color(0.0f, 0.0f, 0.0f, 1.0f);
 	private Vector3 origColSize;
-	private float i;
+	private float fadeProgress;
 	private float colliderDisablePercentage = 0.5f;
 	/// <summary>
 	/// Starts true so nothing rescales the child until a fade has actually shown it.
@@ -39,10 +39,10 @@ public class FadeController : MonoBehaviour {
 
 	void FixedUpdate () {
 		if (state == State.fadingIn) {
-			// Alpha is eased from i, which steps 0.025 per fixed tick, so a full fade in takes
-			// about 40 ticks.
-			curColor.a = smoothstep(0.01f, 1.0f, i);
-			i += 0.025f;
+			// Alpha is eased from fadeProgress, which steps 0.025 per fixed tick, so a full fade
+			// in takes about 40 ticks.
+			curColor.a = smoothstep(0.01f, 1.0f, fadeProgress);
+			fadeProgress += 0.025f;
 			// At full black the callback runs once and the same object starts fading back out.
 			if (curColor.a >= 1.0f) {
 				curColor.a = 1.0f;
@@ -53,8 +53,8 @@ public class FadeController : MonoBehaviour {
 			}
 			renderer.material.color = curColor;
 		} else if (state == State.fadingOut) {
-			curColor.a = smoothstep(0.01f, 1.0f, i);
-			i -= 0.025f;
+			curColor.a = smoothstep(0.01f, 1.0f, fadeProgress);
+			fadeProgress -= 0.025f;
 			// Input passes through again once alpha drops below half, before the fade has
 			// finished.
 			if (!colliderDisabled && curColor.a < colliderDisablePercentage) {
@@ -76,7 +76,7 @@ public class FadeController : MonoBehaviour {
 		transform.GetChild(0).localScale = new Vector3(1f, 1f, 1f);
 		colliderDisabled = false;
 		state = State.fadingIn;
-		i = 0f;
+		fadeProgress = 0f;
 		curColor.a = 0f;
 		renderer.material.color = curColor;
 		renderer.enabled = true;
@@ -87,7 +87,7 @@ public class FadeController : MonoBehaviour {
 		transform.GetChild(0).localScale = new Vector3(1f, 1f, 1f);
 		colliderDisabled = false;
 		state = State.fadingOut;
-		i = 1.0f;
+		fadeProgress = 1.0f;
 		curColor.a = 1.0f;
 		renderer.material.color = curColor;
 	}
