@@ -29,8 +29,7 @@ public class ClickableRate : ClickableObject {
 		Tracker.Click(this.name);
 
 		// POCKETCHANGE and HOTEL builds match no case, so the button does nothing for them.
-		Game.VersionType versionType = Game.VERSION_TYPE;
-		switch (versionType) {
+		switch (Game.VERSION_TYPE) {
 		case Game.VersionType.FULL:
 			switch (Application.platform) {
 				case RuntimePlatform.IPhonePlayer :
@@ -85,14 +84,14 @@ public class ClickableRate : ClickableObject {
 			if (Application.platform == RuntimePlatform.Android)
 			{
 				AndroidJavaClass jclass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject jO = jclass.GetStatic<AndroidJavaObject>("currentActivity");
+				AndroidJavaObject context = jclass.GetStatic<AndroidJavaObject>("currentActivity");
 				
 				AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 				
 				AndroidJavaObject jIntent = new AndroidJavaObject("android.content.Intent");
 				jIntent.Call<AndroidJavaObject>("setAction", "android.intent.action.VIEW"); 
 				jIntent.Call<AndroidJavaObject>("setData",uriClass.CallStatic<AndroidJavaObject>("parse", "http://www.amazon.com/gp/mas/dl/android?p=com.example.amazon.neonzone")); 
-				jO.Call("startActivity",jIntent);
+				context.Call("startActivity",jIntent);
 			}
 			else
 			{
