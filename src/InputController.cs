@@ -231,14 +231,12 @@ public class InputController : MonoBehaviour
 		// check if in iOS
 		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			Vector3 dir = Input.acceleration;
-			return Mathf.Atan2(-dir.x, Input.acceleration.y);
+			return Mathf.Atan2(-Input.acceleration.x, Input.acceleration.y);
 		}
 		// check if we are in android instead
 		else if(Application.platform == RuntimePlatform.Android)
 		{
-			Vector3 dir = Input.acceleration;
-			return Mathf.Atan2(dir.y, Input.acceleration.x);
+			return Mathf.Atan2(Input.acceleration.y, Input.acceleration.x);
 		}
 		// if the game is not running on a mobile environment, run with the mouse angle variable
 		return mouseAngle;
