@@ -135,12 +135,12 @@ public class GameEngine : MonoBehaviour {
 		if (menuController != null) {
 			if (sphereController != null) {
 				menuController.SetStats(scoreTimer.ToString("n1") + " / " + scoreMaxTime.ToString("n1"),
-				                        string.Empty+sphereController.GetJumpCount() + " / " + scoreMaxJumps,
-				                        string.Empty+sphereController.GetRotationCount() + " / " + scoreMaxFlips);
+				                        sphereController.GetJumpCount() + " / " + scoreMaxJumps,
+				                        sphereController.GetRotationCount() + " / " + scoreMaxFlips);
 			} else {
 				menuController.SetStats(scoreTimer.ToString("n1") + " / " + scoreMaxTime.ToString("n1"),
-				                        string.Empty+0 + " / " + scoreMaxJumps,
-				                        string.Empty+0 + " / " + scoreMaxFlips);
+				                        "0 / " + scoreMaxJumps,
+				                        "0 / " + scoreMaxFlips);
 			}
 		}
 		if (countTime) {
