@@ -16,8 +16,7 @@ public class IceCubeGenerator : MonoBehaviour {
 	/// </summary>
 	public void GenerateIceCube(Vector3 worldPos) {
 		if (worldPos.y > -26.0f && !iceCubeGenerated) {
-			GameObject iceCube;
-			iceCube = (GameObject)Instantiate(iceCubePrefab);
+			GameObject iceCube = (GameObject)Instantiate(iceCubePrefab);
 			// The cube is placed on a fixed z of -24 whatever the depth of the source.
 			iceCube.transform.position = new Vector3(worldPos.x,
 			                                         worldPos.y,
