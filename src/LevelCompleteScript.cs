@@ -471,7 +471,6 @@ public class LevelCompleteScript : MonoBehaviour {
 			
 			rateButton = (GameObject) Instantiate(rateButtonPrefab);
 			rateButton.transform.parent = this.transform;
-			// Given a fixed name, presumably so other scripts can find this button.
 			rateButton.name = "ratePopup";
 		}
 		else ActivatePopupElements();

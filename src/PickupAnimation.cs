@@ -57,7 +57,7 @@ public class PickupAnimation : Animation2D
             case AnimationType.ANIMATING:
 			{
 				renderer.enabled = true;
-				// Passing -1 probably means no loop limit; the meaning is defined in Animation2D.
+				// -1 loops plays the animation on forever.
 				PlayFromFrame(startFrame, animStartFrame, animEndFrame, animSpeed, -1);
 			}	
 			break;
