@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The start: does the engine's part for one play of level0_0 and prints what the player sees.
+/// Does the engine's part for one play of level0_0 and prints what the player sees.
 /// </summary>
 public static class Program {
 	public static void Main() {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules and branches that the jobs rest on.</summary>
+/// <summary>The rules and branches that the features rest on.</summary>
 public class RuleTests {
 	[Fact]
 	public void WorldsUnlockOnFirstCompletionsAndTheSecretWorldAfterAllRegularLevels() {

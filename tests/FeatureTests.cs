@@ -3,8 +3,8 @@ using Analytics;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/jobs.md, each started the way the engine starts it.</summary>
-public class JobTests {
+/// <summary>One test for each thing the scripts do, each started the way the engine starts it.</summary>
+public class FeatureTests {
 	static readonly Texture Locked = Scenes.Texture("locked");
 	static readonly Texture Unlocked = Scenes.Texture("unlocked");
 	static readonly Texture Completed = Scenes.Texture("completed");
