@@ -11,7 +11,7 @@ public class ScreenDimController : MonoBehaviour
 	public void Start()
 	{
 		// Dimming is allowed 60 seconds after start or after the last touch.
-		dimDelay = Time.realtimeSinceStartup + 60f;
+		dimDelay = Time.realtimeSinceStartup + Game.DIM_SCREEN_TIME;
 	}
 	
 	public void Dim(bool enable)
@@ -24,14 +24,14 @@ public class ScreenDimController : MonoBehaviour
 		else
 		{
 			// The screen may sleep after 60 seconds without input.
-			Screen.sleepTimeout = 60;	
+			Screen.sleepTimeout = Game.DIM_SCREEN_TIME;	
 		}
 	}
 
 	
 	public void Touch()
 	{
-		dimDelay = Time.realtimeSinceStartup + 60f;
+		dimDelay = Time.realtimeSinceStartup + Game.DIM_SCREEN_TIME;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
